@@ -22,6 +22,6 @@ public class ContinueMovieWindow : MonoBehaviour {
     }
     void Continue()
     {
-        torvavia.stagemanager.StageStatusManager.GetInstance().Continue();
+        StageStatusManager.GetInstance().Continue();
     }
 }

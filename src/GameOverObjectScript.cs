@@ -33,7 +33,7 @@ public class GameOverObjectScript : MonoBehaviour {
 	}
 
 	public void OnFinish(){
-		StageStatusManager.GetInstance ().StatusChange (StageStatusManager.StageStatus.SELECT_STAGE);
+		StageStatusManager.GetInstance ().StatusChange ();
 		StartCoroutine (Vanish());
 	}
 

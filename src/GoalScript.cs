@@ -20,7 +20,7 @@ public class GoalScript : MonoBehaviour {
 		if (col.tag == "Player") {
 			//StageClear
 
-			StageStatusManager.GetInstance ().StatusChange (StageStatusManager.StageStatus.SELECT_STAGE);
+			StageStatusManager.GetInstance ().StatusChange ();
 
 			int selectedStageId = StageManager.GetInstance ().GetSelectedStage ();
 			GameData.GetInstance ().Clear (selectedStageId);

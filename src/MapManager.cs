@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.UI;
 
-public delegate void UpdateHundler();
-
 /// <summary>
 /// Handles the looping corridor pieces, stage timer, item and note placement, and which chasers
 /// appear.
@@ -124,7 +122,7 @@ public class MapManager : MonoBehaviour {
 				obj.transform.localPosition = Vector3.zero;
 				obj.transform.localRotation = Quaternion.identity;
 
-				int itNo = obj.GetComponent<SelectableBaseObject> ().no;
+				int itNo = obj.GetComponent<SelectableObject> ().no;
 
 				// Item number 10 gets no item flag.
 				if (itNo != 10) {

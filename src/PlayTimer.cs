@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-//終了イベントに使う形式
-public delegate void TimeIsUP();
-
 public class PlayTimer : MonoBehaviour
 {
     public event TimeIsUP timeupEvent;

@@ -3,11 +3,6 @@ using System.Collections;
 using UniRx;
 using UnityEngine.UI;
 
-public enum PlayerStatus {
-    moving,
-    waiting
-}
-
 /// <summary>
 /// Moves the player forward while facing roughly ahead, plays footsteps, swaps map sections, shows
 /// tutorials and starts the doll chase.
@@ -122,8 +117,8 @@ public class PlayerManager : MonoBehaviour {
     void Start() {
         activeflg = true;
         // Chase distance is stored as an absolute z, so it is offset by the spawn position.
-        GhostStartDistance = torvavia.stagemanager.StageManager.GetInstance().GetStageInfo().DollMoveDistance + transform.position.z;
-        Init(torvavia.stagemanager.StageManager.GetInstance().GetSelectedStage());
+        GhostStartDistance = StageManager.GetInstance().GetStageInfo().DollMoveDistance + transform.position.z;
+        Init(StageManager.GetInstance().GetSelectedStage());
 
     }
 
@@ -167,12 +162,12 @@ public class PlayerManager : MonoBehaviour {
                 if (selectTutorial.Length > currentIndex) {
                     if (currentDistance > selectTutorial[currentIndex]) {
                         // AllStop is called both before and after creating the tutorial window.
-                        torvavia.stagemanager.StageStatusManager.GetInstance().AllStop();
+                        StageStatusManager.GetInstance().AllStop();
                         var g = Instantiate(Resources.Load(DefineData.UIDataPath + "NewTutorial")) as GameObject;
                         // Tutorial id is the stage plus a 1-based index of the trigger reached.
                         g.GetComponent<NewTutorial>().init(selectStage + (currentIndex + 1), false);
                         currentIndex += 1;
-                        torvavia.stagemanager.StageStatusManager.GetInstance().AllStop();
+                        StageStatusManager.GetInstance().AllStop();
                     }
                 }else{
                     // Once every trigger has fired, the tutorial checks are skipped from then on.

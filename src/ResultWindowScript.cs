@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using torvavia.stagemanager;
 
 /// <summary>
 /// Result screen for clear or game over, offering a continue by charm or video ad.
@@ -105,9 +104,9 @@ public class ResultWindowScript : MonoBehaviour {
         GetComponent<CanvasGroup>().interactable = false;
         // Clearing stage 5 leads to the ending instead of stage select.
         if (StageManager.GetInstance().GetSelectedStage() == 5 && isClear) {
-            torvavia.stagemanager.StartState.GetInstance().SetEnding();
+            StartState.GetInstance().SetEnding();
         } else {
-            torvavia.stagemanager.StartState.GetInstance().SetSelect();
+            StartState.GetInstance().SetSelect();
         }
         SoundManager.GetInstance().AcceptSE();
         StartCoroutine(select_cor());
