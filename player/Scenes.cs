@@ -113,6 +113,7 @@ public static class Scenes
         var canvas = Panel("Canvas", null);
         var compas = Panel("Compas", canvas.transform);
         compas.AddComponent<RawImage>();
+        compas.AddComponent<CompasView>();
         var lightPower = Picture("LightPower", canvas.transform);
         lightPower.rectTransform.sizeDelta = new Vector2(210, 30);
         var countDown = Label("CountDown", canvas.transform);
@@ -163,7 +164,7 @@ public static class Scenes
         Set(mapManager, "NoteObjectList", notes);
         Set(mapManager, "pManager", pManager);
         Set(mapManager, "ghosts", new[] { doll, monkey });
-        Set(status, "ghManagers", new[] { doll.GetComponent<GhostManager>(), monkey.GetComponent<GhostManager>() });
+        Set(status, "ghManagers", new[] { doll.transform.GetChild(0).GetComponent<GhostManager>(), monkey.transform.GetChild(0).GetComponent<GhostManager>() });
         status.pManager = pManager;
 
         Obj("PlayingData", null, typeof(PlayingDataScript));
@@ -173,13 +174,15 @@ public static class Scenes
         var sceneSound = Obj("SceneSoundManager", null, typeof(SceneSoundManager));
         sceneSound.tag = "SceneSoundManager";
         Set(sceneSound.GetComponent<SceneSoundManager>(), "audioList", new System.Collections.Generic.List<AudioSource> {
-            player.GetComponent<AudioSource>(), doll.GetComponent<AudioSource>(), monkey.GetComponent<AudioSource>() });
+            player.GetComponent<AudioSource>(), doll.transform.GetChild(0).GetComponent<AudioSource>(), monkey.transform.GetChild(0).GetComponent<AudioSource>() });
     }
 
-    /// <summary>A chaser carried behind the player until it sets off: its ghost, body and, for the doll, the model.</summary>
+    /// <summary>A chaser carried behind the player until it sets off: its ghost with its body and, for the doll, the model.</summary>
     static EnemyCarrier Chaser(string name, Transform parent, Vector3 at, bool isDoll, float loopTime)
     {
-        var go = Obj(name, parent, at, typeof(Rigidbody), typeof(AudioSource));
+        var carrier = Obj(name, parent, at, typeof(EnemyCarrier)).GetComponent<EnemyCarrier>();
+        var go = Obj(name + "Ghost", carrier.transform, typeof(Rigidbody), typeof(AudioSource));
+        go.SetActive(false);
         Sphere(go, 2f, true);
         var ghost = go.AddComponent<GhostManager>();
         Set(ghost, "isDoll", isDoll);
@@ -196,11 +199,10 @@ public static class Scenes
         ghost.Range_Max_shiftTime = 3f;
         var body = Obj(name + "Body", go.transform, typeof(Renderer), typeof(GostLookCheck));
         body.GetComponent<GostLookCheck>().ghostMain = ghost;
-        var carrier = go.AddComponent<EnemyCarrier>();
         Set(carrier, "ghost", ghost);
         if (isDoll)
         {
-            var model = Obj("DollModel", go.transform, typeof(Renderer), typeof(DollManager), typeof(DollLookCheck));
+            var model = Obj("DollModel", carrier.transform, typeof(Renderer), typeof(DollManager), typeof(DollLookCheck));
             model.GetComponent<DollLookCheck>().dollMain = model.GetComponent<DollManager>();
             Set(carrier, "doll", model.GetComponent<DollManager>());
         }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Carries one chaser: its GhostManager and, for the doll, the model that follows it.
+/// Carries one chaser: its GhostManager, kept inactive until the chase starts, and, for the doll,
+/// the model that follows it.
 /// </summary>
 public class EnemyCarrier : MonoBehaviour {
 
@@ -20,6 +21,7 @@ public class EnemyCarrier : MonoBehaviour {
 	/// The doll model gets its ghost only when the chase starts, so it does not follow before.
 	/// </summary>
 	public void MoveStart(bool isDoll){
+		ghost.gameObject.SetActive (true);
 		ghost.MoveStart (isDoll);
 		if (doll != null) {
 			doll.Init (ghost);

@@ -13,7 +13,7 @@ namespace UnityEngine
         public static void Log(object message) { Console.Error.WriteLine(message); }
         public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-        public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message); }
+        public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message + exception.StackTrace); }
     }
 
     public static class Time
