@@ -54,14 +54,16 @@ public static class Commands
             if (group != null && !group.interactable) blocked = true;
         }
         if (blocked) return name + " is not interactable";
-        if (selectable is Toggle toggle)
+        Engine.Frame(() =>
         {
-            foreach (Transform sibling in go.transform.parent)
-                if (sibling != go.transform && sibling.GetComponent<Toggle>() != null) sibling.GetComponent<Toggle>().isOn = false;
-            toggle.isOn = true;
-        }
-        else ((Button)selectable).onClick.Invoke();
-        Engine.Frame();
+            if (selectable is Toggle toggle)
+            {
+                foreach (Transform sibling in go.transform.parent)
+                    if (sibling != go.transform && sibling.GetComponent<Toggle>() != null) sibling.GetComponent<Toggle>().isOn = false;
+                toggle.isOn = true;
+            }
+            else ((Button)selectable).onClick.Invoke();
+        });
         return "pressed " + name;
     }
 

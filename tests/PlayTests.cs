@@ -118,4 +118,210 @@ public class PlayTests
         Assert.Equal(0f, run.Find("Message").GetComponent<CanvasGroup>().alpha);
         Assert.True(run.Z("Player") > z + 5);
     }
+
+    static void CaughtOnStage4(GameRun run)
+    {
+        run.Play(4);
+        run.Until(() => run.Find("GameOverWindow(Clone)") != null, 60);
+        run.Do("wait 0.6");
+    }
+
+    [Fact]
+    public void J10_ClearingTheLastStageEndsOnTheEndingCanvas()
+    {
+        using var run = new GameRun(clearStageNo: 4);
+        run.Play(5);
+        run.Find("Goal").transform.position = run.Find("Player").transform.position + new Vector3(0, 0, 5);
+        run.Until(() => run.Find("Message").GetComponent<CanvasGroup>().alpha == 1f, 3);
+        run.Do("press Skip", "wait 1", "press ToSelect", "wait 1.2");
+        Assert.Contains("text EndingText: The End", run.Look());
+        Assert.Contains("[analytics] view Ending", run.Log);
+        Assert.Contains("\"ClearStageNo\":5", File.ReadAllText(run.SavePath));
+    }
+
+    [Fact]
+    public void J17_FlashlightStunsTheDollDrainsByCellsAndGoesOutWhenEmpty()
+    {
+        using var run = new GameRun(clearStageNo: 0);
+        run.Play(1);
+        run.Do("press ChangeLightSwitch");
+        Assert.True(run.Find("HandLight").GetComponent<Light>().enabled);
+        Assert.Equal("light_on", run.Find("ChangeLightSwitch").GetComponent<Button>().image.sprite.name);
+        Assert.Contains("[sound] SoundManager plays Light", run.Log);
+        run.Until(() => run.Find("DollGhost") != null, 35);
+        run.Do("turn 180");
+        var crt = run.Find("MainCamera").GetComponent<CRT>();
+        run.Until(() => crt.enabled, 5);
+        Assert.Equal("stun", GameRun.Field(run.Find("DollGhost").GetComponent<GhostManager>(), "currentStatus").ToString());
+        var gauge = run.Find("LightPower").GetComponent<Image>();
+        Assert.Equal(150f, gauge.rectTransform.sizeDelta.x, 1);
+        run.Until(() => gauge.color.g == 0f, 60);
+        Assert.Equal(30f, gauge.rectTransform.sizeDelta.x, 1);
+        run.Until(() => !run.Find("HandLight").GetComponent<Light>().enabled, 15);
+        Assert.Contains("button ChangeLightSwitch (not interactable)", run.Look());
+        Assert.Equal("light_off", run.Find("ChangeLightSwitch").GetComponent<Button>().image.sprite.name);
+    }
+
+    [Fact]
+    public void J18_TheDollSetsOffAfterItsDistanceCatchesThePlayerAndEndsPlay()
+    {
+        using var run = new GameRun(clearStageNo: 3);
+        run.Play(4);
+        Assert.Null(run.Find("DollGhost"));
+        run.Until(() => run.Find("DollGhost") != null, 20);
+        Assert.InRange(run.Z("Player"), 350f, 351f);
+        Assert.Null(run.Find("DollGhost").transform.parent);
+        Assert.Null(run.Find("DollModel").transform.parent);
+        run.Until(() => run.Find("GameOver_doll(Clone)") != null, 40);
+        run.Do("wait 1");
+        Assert.Contains("[sound] DollGhost plays DollStep", run.Log);
+        Assert.Contains("[sound] SoundManager plays Doll", run.Log);
+        run.Until(() => run.Find("GameOverWindow(Clone)") != null, 3);
+        run.Do("wait 0.1");
+        var look = run.Look();
+        Assert.Contains("text CharactorName: Rin  was caught", look);
+        Assert.Contains("text GameOverText: Something caught you in the dark.", look);
+        run.Do("press ToSelect", "wait 1.2");
+        Assert.Contains("button Stage0", run.Look());
+    }
+
+    [Fact]
+    public void J18_PickingTheBloodyHeadLoosesTheMonkey()
+    {
+        using var run = new GameRun(clearStageNo: 2);
+        run.Play(3);
+        Assert.Null(run.Find("MonkeyGhost"));
+        run.TapInRange("HeadWithBlood(Clone)");
+        Assert.Null(run.Find("HeadWithBlood(Clone)"));
+        Assert.Null(run.Find("MonkeyGhost").transform.parent);
+        Assert.Equal("2", run.Find("ItemCounter").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void J19_ATalismanContinuesPlayWithTheChasersPushedBack()
+    {
+        using var run = new GameRun(clearStageNo: 3, talismans: 2);
+        CaughtOnStage4(run);
+        Assert.Contains("text ContinueText: お守りに祈って再開(残り2個)", run.Look());
+        run.Do("press ContinueTalisman");
+        Assert.Contains("text Counter: (所持お守り　2個)", run.Look());
+        float dollZ = run.Z("DollGhost");
+        run.Do("press Continue", "wait 0.5");
+        Assert.Null(run.Find("GameOverWindow(Clone)"));
+        Assert.Contains("\"TalismanCount\":1", File.ReadAllText(run.SavePath));
+        Assert.InRange(run.Z("DollGhost"), dollZ - 200f, dollZ - 180f);
+        float z = run.Z("Player");
+        run.Do("wait 1");
+        Assert.True(run.Z("Player") > z + 10);
+    }
+
+    [Fact]
+    public void J20_WithoutTalismansAVideoMayContinueOncePerStage()
+    {
+        for (int seed = 1; ; seed++)
+        {
+            using var run = new GameRun(clearStageNo: 3, seed: seed);
+            CaughtOnStage4(run);
+            var button = run.Find("ContinueTalisman");
+            if (button.GetComponentsInChildren<Text>()[0].text != "その場から再開する")
+            {
+                Assert.Equal(0.4f, button.GetComponent<Image>().color.r, 2);
+                Assert.Contains("button ContinueTalisman (not interactable)", run.Look());
+                continue;
+            }
+            run.Do("press ContinueTalisman");
+            Assert.Contains("[ads] video rewardedVideo shown: Finished", run.Log);
+            Assert.Null(run.Find("GameOverWindow(Clone)"));
+            run.Do("press ContinueMovieWindow(Clone)/Close", "wait 0.5");
+            float z = run.Z("Player");
+            run.Do("wait 1");
+            Assert.True(run.Z("Player") > z + 10);
+            Assert.False(StageStatusManager.GetInstance().GetEnableContinue());
+            break;
+        }
+    }
+
+    [Fact]
+    public void J21_TheAdNoteRewardAddsATalismanPartRefillsTheLightAndCompletesASet()
+    {
+        using var run = new GameRun(clearStageNo: 0, parts: 4);
+        run.Play(1);
+        run.Do("press ChangeLightSwitch", "wait 2");
+        run.TapInRange("AdNote(Clone)");
+        Assert.True(run.Find("CheckAd(Clone)/DefaultWindow") != null);
+        run.Do("press OpenAd");
+        Assert.Null(run.Find("AdNote(Clone)"));
+        Assert.Contains("text PartsText: (5/5)", run.Look());
+        Assert.Equal(84f, (float)GameRun.Field(run.Find("Player").GetComponent<PlayerLightManager>(), "currentLightEnergy"), 0);
+        run.Do("press Next");
+        Assert.Contains("text CompleteText: (1/5)", run.Look());
+        Assert.Contains("\"TalismanCount\":1,\"TalismanParts\":0", File.ReadAllText(run.SavePath));
+        run.Do("press CompleteWindow/CloseView");
+        float z = run.Z("Player");
+        run.Do("wait 1");
+        Assert.True(run.Z("Player") > z + 10);
+    }
+
+    [Fact]
+    public void J21_WithFiveTalismansTheRewardFails()
+    {
+        using var run = new GameRun(clearStageNo: 0, talismans: 5);
+        run.Play(1);
+        run.TapInRange("AdNote(Clone)");
+        run.Do("press OpenAd");
+        Assert.True(run.Find("CheckAd(Clone)/FailedWindow") != null);
+        Assert.Contains("\"TalismanCount\":5,\"TalismanParts\":0", File.ReadAllText(run.SavePath));
+    }
+
+    [Fact]
+    public void J22_PauseHaltsTheStageCloseResumesAndToSelectLeaves()
+    {
+        using var run = new GameRun(clearStageNo: 0);
+        run.Play(1);
+        run.Do("press Pause", "wait 0.1");
+        var look = run.Look();
+        Assert.Contains("button ToSelect", look);
+        Assert.DoesNotContain("button Tutorial", look);
+        float z = run.Z("Player");
+        string time = run.Find("CountDown").GetComponent<Text>().text;
+        run.Do("wait 2");
+        Assert.Equal(z, run.Z("Player"));
+        Assert.Equal(time, run.Find("CountDown").GetComponent<Text>().text);
+        run.Do("press Close", "wait 1");
+        Assert.True(run.Z("Player") > z + 10);
+        run.Do("press Pause", "press ToSelect", "press toSelect", "wait 1.2");
+        Assert.Contains("button Stage1", run.Look());
+    }
+
+    [Fact]
+    public void J23_ShareButtonsPostTheStageResultWithTheStoreAddress()
+    {
+        using var run = new GameRun(clearStageNo: 3);
+        CaughtOnStage4(run);
+        run.Do("press Twitter", "press Line");
+        Assert.Contains("[share] twitter: Case:04 Rin https://play.google.com/store/apps/details?id=APP_ID_PLACEHOLDER", run.Log);
+        Assert.Contains("[share] line: Case:04 Rin https://play.google.com/store/apps/details?id=APP_ID_PLACEHOLDER", run.Log);
+    }
+
+    [Fact]
+    public void J24_TheCameraGetsRandomNoiseBursts()
+    {
+        using var run = new GameRun();
+        run.Play(0);
+        var crt = run.Find("MainCamera").GetComponent<CRT>();
+        float offset = crt.SinNoiseOffset;
+        var noise = new HashSet<float>();
+        for (int i = 0; i < 240; i++) { Engine.Frame(); noise.Add(crt.NoiseX); }
+        Assert.Equal(offset + 8f, crt.SinNoiseOffset, 1);
+        Assert.True(noise.Count > 10);
+    }
+
+    [Fact]
+    public void J25_ScreenViewsReachAnalytics()
+    {
+        using var run = new GameRun(clearStageNo: 1);
+        run.Play(2);
+        foreach (string view in new[] { "Start", "StageSelect", "Stage3", "Tutorial:stage3", "Playing:Stage:3" })
+            Assert.Contains("[analytics] view " + view + "\n", run.Log);
+    }
 }

@@ -60,7 +60,7 @@ public class TitleTests
         Assert.Null(run.Find("ConfigWindow(Clone)"));
 
         Scenes.Boot();
-        run.Do("press OpenConfig");
+        run.Do("press OpenConfig", "wait 0.1");
         Assert.Contains("toggle SEOff on", run.Look());
         run.Do("press Close", "press OpenStage", "wait 1.2", "press Stage0", "press Ok", "wait 0.1");
         Assert.True(run.Find("Player").GetComponent<AudioSource>().mute);

@@ -349,7 +349,8 @@ namespace UnityEngine
         }
 
         // ---- the frame ----
-        public static void Frame()
+        /// <summary>Runs one frame; input handlers (the event system's clicks) run after the Starts, before the Updates.</summary>
+        public static void Frame(Action input = null)
         {
             frameCount++;
             Time.time += Time.deltaTime;
@@ -365,6 +366,7 @@ namespace UnityEngine
                 }
                 if (!any) break;
             }
+            if (input != null) input();
             foreach (GameObject go in live.ToArray())
             {
                 if (go.destroyed || !go.activeInHierarchy) continue;
