@@ -223,7 +223,7 @@ public class PlayTests
             using var run = new GameRun(clearStageNo: 3, seed: seed);
             CaughtOnStage4(run);
             var button = run.Find("ContinueTalisman");
-            if (button.GetComponentsInChildren<Text>()[0].text != "その場から再開する")
+            if (button.transform.Find("ContinueText").GetComponent<Text>().text != "その場から再開する")
             {
                 Assert.Equal(0.4f, button.GetComponent<Image>().color.r, 2);
                 Assert.Contains("button ContinueTalisman (not interactable)", run.Look());

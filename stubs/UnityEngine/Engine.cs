@@ -301,8 +301,6 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner) { foreach (Coroutine c in coroutines) if (c.owner == owner) c.done = true; }
-
         static bool OwnerGone(Coroutine co)
         {
             return !ReferenceEquals(co.owner, null) && (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy);

@@ -40,7 +40,6 @@ namespace UnityEngine
                         if (type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
     }
 
     public sealed class GameObject : Object
@@ -96,12 +95,6 @@ namespace UnityEngine
             foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;
         }
-        public T[] GetComponentsInChildren<T>()
-        {
-            var list = new List<T>();
-            foreach (GameObject go in Engine.Tree(this)) foreach (Component c in go.components) if (c is T t) list.Add(t);
-            return list.ToArray();
-        }
 
         public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null); }
         public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value); }
@@ -125,8 +118,6 @@ namespace UnityEngine
         public override string name { get { return owner.name; } set { owner.name = value; } }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -156,7 +147,6 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 
     public sealed class Coroutine

@@ -11,7 +11,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
         public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message + exception.StackTrace); }
     }
@@ -117,7 +116,6 @@ namespace UnityEngine
     {
         public bool mute;
         public float volume = 1f;
-        public AudioClip clip;
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
