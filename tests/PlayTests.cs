@@ -35,6 +35,7 @@ public class PlayTests
         run.Until(() => run.Find("NewTutorial(Clone)/Panel1") != null, 8);
         Assert.InRange(run.Z("Player"), 100f, 101f);
         Assert.Contains("[sound] Player plays StepLeft", run.Log);
+        Assert.Contains("[analytics] view Opening:Stage1", run.Log);
         run.Do("press Close", "wait 0.5", "turn 24");
         float z = run.Z("Player");
         Assert.Equal(24f, run.Find("CameraCarrier").transform.eulerAngles.y, 2);
@@ -108,12 +109,16 @@ public class PlayTests
         int slot = int.Parse(adNote.transform.parent.name.Substring(8));
         int area = int.Parse(adNote.transform.parent.parent.name.Substring(5));
         Assert.Equal(0, new[] { new[] { 1, 0, 0, 0 }, new[] { 0, 2, 0, 0 } }[area][slot]);
+        run.Do("press ChangeLightSwitch");
         run.TapInRange("ClickableNote(Clone)");
         run.Do("wait 0.5");
         Assert.Contains("text Text: Note 2: Do not look back for long.", run.Look());
         float z = run.Z("Player");
+        var light = run.Find("Player").GetComponent<PlayerLightManager>();
+        object energy = GameRun.Field(light, "currentLightEnergy");
         run.Do("wait 1");
         Assert.Equal(z, run.Z("Player"));
+        Assert.Equal(energy, GameRun.Field(light, "currentLightEnergy"));
         run.Do("press Message/Text", "wait 1");
         Assert.Equal(0f, run.Find("Message").GetComponent<CanvasGroup>().alpha);
         Assert.True(run.Z("Player") > z + 5);
@@ -172,6 +177,8 @@ public class PlayTests
         Assert.InRange(run.Z("Player"), 350f, 351f);
         Assert.Null(run.Find("DollGhost").transform.parent);
         Assert.Null(run.Find("DollModel").transform.parent);
+        run.Do("wait 1");
+        Assert.Equal(run.Z("DollGhost"), run.Z("DollModel"));
         run.Until(() => run.Find("GameOver_doll(Clone)") != null, 40);
         run.Do("wait 1");
         Assert.Contains("[sound] DollGhost plays DollStep", run.Log);
@@ -271,6 +278,22 @@ public class PlayTests
         run.Do("press OpenAd");
         Assert.True(run.Find("CheckAd(Clone)/FailedWindow") != null);
         Assert.Contains("\"TalismanCount\":5,\"TalismanParts\":0", File.ReadAllText(run.SavePath));
+    }
+
+    [Fact]
+    public void J21_WithNoVideoReadyTheRewardWindowIsDisabled()
+    {
+        using var run = new GameRun(clearStageNo: 0);
+        run.Play(1);
+        UnityEngine.Advertisements.Advertisement.ready = false;
+        try
+        {
+            run.TapInRange("AdNote(Clone)");
+            run.Do("wait 0.1");
+            Assert.True(run.Find("CheckAd(Clone)/DisableWindow") != null);
+            Assert.Null(run.Find("CheckAd(Clone)/DefaultWindow"));
+        }
+        finally { UnityEngine.Advertisements.Advertisement.ready = true; }
     }
 
     [Fact]
