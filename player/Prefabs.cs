@@ -191,7 +191,7 @@ public static class Prefabs
         anim.AddEvent("Close", "Continue", 0.3f);
         Set(result, "isGameOver", isGameOver);
         Set(result, "charactorNameText", Label("CharactorName", root.transform));
-        Set(result, "stageNoText", Label("StageNo", root.transform));
+        if (!isGameOver) Set(result, "stageNoText", Label("StageNo", root.transform));
         if (isGameOver)
         {
             Set(result, "GameOverText", Label("GameOverText", root.transform));

@@ -183,7 +183,7 @@ public static class Scenes
         var carrier = Obj(name, parent, at, typeof(EnemyCarrier)).GetComponent<EnemyCarrier>();
         var go = Obj(name + "Ghost", carrier.transform, typeof(Rigidbody), typeof(AudioSource));
         go.SetActive(false);
-        Sphere(go, 2f, true);
+        Sphere(go, 14f, true);
         var ghost = go.AddComponent<GhostManager>();
         Set(ghost, "isDoll", isDoll);
         Set(ghost, "clapSound", new[] { Clip(name + "Step1"), Clip(name + "Step2") });
