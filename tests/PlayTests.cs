@@ -227,6 +227,7 @@ public class PlayTests
     {
         for (int seed = 1; ; seed++)
         {
+            Assert.True(seed <= 20, "no video continue offered in 20 games");
             using var run = new GameRun(clearStageNo: 3, seed: seed);
             CaughtOnStage4(run);
             var button = run.Find("ContinueTalisman");
