@@ -21,7 +21,6 @@ namespace UnityEngine
         internal static List<Func<bool>> tickers = new List<Func<bool>>();
         static int building;
         static bool templateMode;
-        static long serial;
         static string pendingScene;
         internal static string activeScene = "";
         internal static int frameCount;
@@ -59,7 +58,6 @@ namespace UnityEngine
         internal static void Register(GameObject go)
         {
             if (templateMode) { go.isTemplate = true; return; }
-            go.serial = ++serial;
             live.Add(go);
             if (building > 0) pendingAwake.Add(go);
         }
@@ -119,8 +117,8 @@ namespace UnityEngine
             return list;
         }
 
-        /// <summary>Runs a scene or prefab builder: Awake waits until it returns, as in a loaded scene.</summary>
-        public static void Build(Action builder)
+        /// <summary>Runs a scene builder: Awake waits until it returns, as in a loaded scene.</summary>
+        static void Build(Action builder)
         {
             building++;
             try { builder(); } finally { building--; }
@@ -189,7 +187,7 @@ namespace UnityEngine
             }
             foreach (GameObject g in tree)
             {
-                Transform t = g.transform, ct = ((GameObject)map[g]).transform;
+                Transform ct = ((GameObject)map[g]).transform;
                 if (g != src) { ct.parentTransform = ((GameObject)map[g.transform.parent.gameObject]).transform; ct.parentTransform.children.Add(ct); }
             }
             foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
@@ -201,9 +199,10 @@ namespace UnityEngine
             return root;
         }
 
+        /// <summary>Copies the serialized fields, from the object's own type down to (not into) the engine's Object.</summary>
         static void CopyFields(object from, object to, Dictionary<object, object> map)
         {
-            for (Type t = from.GetType(); t != null && t != typeof(Object); t = t.BaseType)
+            for (Type t = from.GetType(); t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsNotSerialized) f.SetValue(to, Clone(f.GetValue(from), map));
         }
@@ -231,9 +230,7 @@ namespace UnityEngine
             {
                 object n = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
                 map[v] = n;
-                for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        f.SetValue(n, Clone(f.GetValue(v), map));
+                CopyFields(v, n, map);
                 return n;
             }
             return v;

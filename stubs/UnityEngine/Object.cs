@@ -47,7 +47,6 @@ namespace UnityEngine
         [NonSerialized] internal List<Component> components = new List<Component>();
         [NonSerialized] internal bool isTemplate;
         [NonSerialized] internal bool keepOnLoad;
-        [NonSerialized] internal long serial;
         internal bool active = true;
         public string tag = "Untagged";
         public int layer;
