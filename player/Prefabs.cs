@@ -127,9 +127,8 @@ public static class Prefabs
     {
         var root = Panel("PurchaseWindow", null);
         var window = root.AddComponent<purchaseWindow>();
-        Set(window, "Restore", Label("Restore", root.transform, "Purchases restored.").gameObject);
         Press("AdPurchase", root.transform, window, "AdPurchase");
-        Press("ReStore", root.transform, window, "ReStore");
+        Set(window, "Restore", Press("ReStore", root.transform, window, "ReStore").gameObject);
         Press("Close", root.transform, window, "Close");
         return root;
     }

@@ -35,8 +35,7 @@ public static class Scenes
         Obj("GameDataManager", manager.transform, typeof(GameDataManager));
         Obj("MessageLoader", manager.transform, typeof(MessageLoader));
         Obj("StageManager", manager.transform, typeof(StageManager));
-        Obj("GameData", manager.transform, typeof(GameData));
-        Obj("GoodAdInitial", manager.transform, typeof(GoodAdInitial));
+        Obj("GameData", manager.transform, typeof(GameData), typeof(GoodAdInitial));
         Obj("MovieAdManager", manager.transform, typeof(MovieAdManager));
         Obj("ShareScript", manager.transform, typeof(ShareScript));
         var purchase = Obj("PurchaseManager", null, typeof(PurchaseManager)).GetComponent<PurchaseManager>();

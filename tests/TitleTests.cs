@@ -100,9 +100,8 @@ public class TitleTests
     {
         using var run = new GameRun();
         run.Do("press Ad", "wait 0.1");
-        Assert.False(run.Find("PurchaseWindow(Clone)").transform.Find("Restore").gameObject.activeSelf);
-        run.Do("press ReStore");
-        Assert.Contains("nothing to restore", run.Log);
+        Assert.DoesNotContain("button ReStore", run.Look());
+        Assert.Contains("button AdPurchase", run.Look());
         run.Do("press AdPurchase");
         Assert.Contains("[billing] Buy_NoAd: not purchased", run.Log);
         Assert.Null(run.Find("PurchaseWindow(Clone)"));
@@ -137,5 +136,8 @@ public class TitleTests
         Assert.DoesNotContain("[goodad] showRandom", run.Log);
         run.Do("press OpenStage", "wait 1.2", "pause", "resume");
         Assert.Equal(2, run.Log.Split('\n').Count(l => l == "[goodad] showRandom"));
+        run.Do("press ReturnTitle", "press toTitle", "wait 0.1", "press OpenStage", "wait 1.2", "pause", "resume");
+        Assert.Equal(1, run.Log.Split('\n').Count(l => l == "[goodad] InitializeSetting"));
+        Assert.Equal(4, run.Log.Split('\n').Count(l => l == "[goodad] showRandom"));
     }
 }
