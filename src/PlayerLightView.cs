@@ -29,7 +29,7 @@ public class PlayerLightView : MonoBehaviour {
     }
 
     /// <summary>
-    /// Empty only ever disables the button; nothing in this class turns it back on.
+    /// Empty disables the button; Reward turns it back on.
     /// </summary>
     public void ChangeLightSwitch(bool _switch, bool Empty = false)
     {
@@ -75,6 +75,7 @@ public class PlayerLightView : MonoBehaviour {
     public void Reward()
     {
         powerGage.color = Color.white;
+        LightButton.interactable = true;
     }
 
 

@@ -250,11 +250,12 @@ public class PlayTests
     }
 
     [Fact]
-    public void J21_TheAdNoteRewardAddsATalismanPartRefillsTheLightAndCompletesASet()
+    public void J21_TheAdNoteRewardAddsATalismanPartRefillsAnEmptyLightAndCompletesASet()
     {
         using var run = new GameRun(clearStageNo: 0, parts: 4);
         run.Play(1);
-        run.Do("press ChangeLightSwitch", "wait 2");
+        run.Do("turn 90", "press ChangeLightSwitch", "wait 85", "turn -90");
+        Assert.Contains("button ChangeLightSwitch (not interactable)", run.Look());
         run.TapInRange("AdNote(Clone)");
         Assert.True(run.Find("CheckAd(Clone)/DefaultWindow") != null);
         run.Do("press OpenAd");
@@ -266,8 +267,10 @@ public class PlayTests
         Assert.Contains("\"TalismanCount\":1,\"TalismanParts\":0", File.ReadAllText(run.SavePath));
         run.Do("press CompleteWindow/CloseView");
         float z = run.Z("Player");
-        run.Do("wait 1");
+        run.Do("press ChangeLightSwitch", "wait 1");
         Assert.True(run.Z("Player") > z + 10);
+        Assert.True(run.Find("HandLight").GetComponent<Light>().enabled);
+        Assert.True((float)GameRun.Field(run.Find("Player").GetComponent<PlayerLightManager>(), "currentLightEnergy") < 83.5f);
     }
 
     [Fact]
