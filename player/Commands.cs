@@ -119,6 +119,8 @@ public static class Commands
             var sel = go.GetComponent<Selectable>();
             if (sel is Toggle toggle) sb.Append("\ntoggle " + go.name + (toggle.isOn ? " on" : " off"));
             else if (sel != null) sb.Append("\nbutton " + go.name + (sel.interactable ? "" : " (not interactable)"));
+            foreach (CRT crt in go.GetComponents<CRT>())
+                if (crt.enabled) sb.Append("\ncrt " + go.name + " noise " + crt.NoiseX.ToString("0.00", CultureInfo.InvariantCulture));
         }
         return sb.ToString();
     }

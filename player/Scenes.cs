@@ -103,7 +103,8 @@ public static class Scenes
         var carrier = Obj("CameraCarrier", player.transform);
         var cam = Obj("MainCamera", carrier.transform, new Vector3(0, 0, -8), typeof(Camera), typeof(CRT), typeof(CRTEffect), typeof(CRTRandomizer));
         cam.tag = "MainCamera";
-        Set(cam.GetComponent<CRTRandomizer>(), "crt", cam.GetComponent<CRT>());
+        // CRTEffect takes the first CRT for its bursts; the randomizer's noise has a second one that stays on.
+        Set(cam.GetComponent<CRTRandomizer>(), "crt", cam.AddComponent<CRT>());
         var handLight = Obj("HandLight", carrier.transform, typeof(Light)).GetComponent<Light>();
         var damage = Obj("DamageArea", player.transform);
         damage.tag = "PlayerDamageArea";

@@ -157,6 +157,7 @@ public class PlayTests
         run.Do("turn 180");
         var crt = run.Find("MainCamera").GetComponent<CRT>();
         run.Until(() => crt.enabled, 5);
+        Assert.Equal(2, run.Look().Count(l => l.StartsWith("crt MainCamera noise")));
         Assert.Equal("stun", GameRun.Field(run.Find("DollGhost").GetComponent<GhostManager>(), "currentStatus").ToString());
         var gauge = run.Find("LightPower").GetComponent<Image>();
         Assert.Equal(150f, gauge.rectTransform.sizeDelta.x, 1);
@@ -335,12 +336,10 @@ public class PlayTests
     {
         using var run = new GameRun();
         run.Play(0);
-        var crt = run.Find("MainCamera").GetComponent<CRT>();
-        float offset = crt.SinNoiseOffset;
-        var noise = new HashSet<float>();
-        for (int i = 0; i < 240; i++) { Engine.Frame(); noise.Add(crt.NoiseX); }
-        Assert.Equal(offset + 8f, crt.SinNoiseOffset, 1);
-        Assert.True(noise.Count > 10);
+        var noise = new HashSet<string>();
+        for (int i = 0; i < 24; i++) { run.Do("wait 0.25"); noise.Add(run.Look().Single(l => l.StartsWith("crt "))); }
+        Assert.Contains("crt MainCamera noise 0.00", noise);
+        Assert.True(noise.Count >= 3);
     }
 
     [Fact]

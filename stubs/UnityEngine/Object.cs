@@ -94,6 +94,7 @@ namespace UnityEngine
             foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;
         }
+        public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 
         public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null); }
         public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value); }
