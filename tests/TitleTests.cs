@@ -100,8 +100,9 @@ public class TitleTests
     {
         using var run = new GameRun();
         run.Do("press Ad", "wait 0.1");
-        Assert.DoesNotContain("button ReStore", run.Look());
-        Assert.Contains("button AdPurchase", run.Look());
+        var look = run.Look();
+        Assert.DoesNotContain("button ReStore", look);
+        Assert.Contains("button AdPurchase", look);
         run.Do("press AdPurchase");
         Assert.Contains("[billing] Buy_NoAd: not purchased", run.Log);
         Assert.Null(run.Find("PurchaseWindow(Clone)"));
