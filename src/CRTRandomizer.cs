@@ -33,7 +33,7 @@ public class CRTRandomizer : MonoBehaviour {
                 offset = (Vector2.right * Random.Range(-5f, 5f) + Vector2.up * Random.Range(-5f, 5f));
                 baseOffset = (Vector2.right * Random.Range(-1f, 1f) + Vector2.up * Random.Range(-1f, 1f)) * 0.05f;
             }
-        );
+        ).AddTo(this);
 
         this.UpdateAsObservable().Subscribe(_ => 
             {

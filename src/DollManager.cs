@@ -32,6 +32,7 @@ public class DollManager : MonoBehaviour {
 	GhostManager ghManager;
 	public void Init(GhostManager _gm){
 		ghManager = _gm;
+		ghTransform = _gm.transform;
 		isInited = true;
 	}
 

@@ -128,9 +128,9 @@ public class GhostManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This is a plain method named Destroy, not OnDestroy, so Unity does not call it by itself.
+	/// Unity calls this when the ghost is destroyed, so its handlers leave the player's events.
 	/// </summary>
-	void Destroy(){
+	void OnDestroy(){
 		if (pManager) {
 			pManager.playerMoveStop -= MoveShiftDown;
 
@@ -332,9 +332,9 @@ public class GhostManager : MonoBehaviour {
 				return;
 			}
 
-			// While lit, Lighting handles everything; when the light leaves, the state saved
-			// before lighting is restored.
-			if (LightCheck ()) {
+			// While the doll is lit, Lighting handles everything; when the light leaves, the state
+			// saved before lighting is restored. The monkey ignores the light and keeps moving.
+			if (isDoll && LightCheck ()) {
 				Debug.Log ("照射中");
 
 				//光を当てられてる時

@@ -54,7 +54,7 @@ public class PickUpedView : MonoBehaviour {
             no--;
 
 
-            GameObject ItemImage = Instantiate(new GameObject());
+            GameObject ItemImage = new GameObject();
             ItemImage.transform.parent = gameObject.transform;
             ItemImage.AddComponent<Image>().sprite = ItemSprits[no];
             count--;

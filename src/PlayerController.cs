@@ -54,6 +54,8 @@ public class PlayerController : MonoBehaviour {
 
 	public void TouchControll(bool _canTouch){
 		isIdle = !_canTouch;
+		// A drag cut off while input was off would otherwise read a touch that is gone.
+		isTouch = false;
 
 	}
 

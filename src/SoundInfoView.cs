@@ -18,17 +18,12 @@ public class SoundInfoView : MonoBehaviour {
     Text Message;
 
     /// <summary>
-    /// The source is fetched in Awake so Update can use it from the first frame.
+    /// The source is fetched in Start, after every Awake, so the SoundManager instance is set before
+    /// Update uses it.
     /// </summary>
-    void Awake()
-    {
-        aud = SoundManager.GetInstance().gameObject.GetComponent<AudioSource>();
-    }
-
-    // Use this for initialization
     void Start()
     {
-
+        aud = SoundManager.GetInstance().gameObject.GetComponent<AudioSource>();
     }
 
     // Update is called once per frame

@@ -200,7 +200,8 @@ public class StageMessageManager : MonoBehaviour
             CloseWindow();
             return;
         }
-        if (fading)
+        // Taps while the window is still fading in are ignored; cor_OpenWindow shows the first page.
+        if (fading || isWIndowFading)
         {
             Debug.Log("isFading");
             return;

@@ -13,7 +13,8 @@ public class PlayTests
         using var run = new GameRun(clearStageNo: 1);
         run.Do("press OpenStage", "wait 1.2", "press Stage2", "press Ok", "wait 0.5");
         Assert.Equal(0f, run.Find("Message").GetComponent<CanvasGroup>().alpha);
-        run.Do("wait 1");
+        run.Until(() => run.Find("Message").GetComponent<CanvasGroup>().alpha > 0f, 1);
+        run.Do("press Message/Text", "wait 0.5");
         Assert.Contains("text Text: Yui went into the corridor and did not come back.", run.Look());
         run.Do("press Message/Text", "wait 0.5");
         Assert.Contains("text Text: Find what was left behind and get out.", run.Look());
@@ -32,11 +33,19 @@ public class PlayTests
     {
         using var run = new GameRun();
         run.Play(0);
-        run.Until(() => run.Find("NewTutorial(Clone)/Panel1") != null, 8);
+        // A finger held on the screen while the distance tutorial stops the walk, lifted meanwhile.
+        Input.touches.Add(new Touch { phase = TouchPhase.Began });
+        for (int i = 0; i < 480 && run.Find("NewTutorial(Clone)/Panel1") == null; i++)
+        {
+            Engine.Frame();
+            Input.touches.Add(new Touch { phase = TouchPhase.Stationary });
+        }
         Assert.InRange(run.Z("Player"), 100f, 101f);
         Assert.Contains("[sound] Player plays StepLeft", run.Log);
         Assert.Contains("[analytics] view Opening:Stage1", run.Log);
-        run.Do("press Close", "wait 0.5", "turn 24");
+        run.Do("press Close", "wait 0.5");
+        Assert.DoesNotContain("ArgumentOutOfRange", run.Log);
+        run.Do("turn 24");
         float z = run.Z("Player");
         Assert.Equal(24f, run.Find("CameraCarrier").transform.eulerAngles.y, 2);
         Assert.NotEqual(0f, run.Find("Compas").GetComponent<RawImage>().uvRect.x);
@@ -203,6 +212,10 @@ public class PlayTests
         Assert.Null(run.Find("HeadWithBlood(Clone)"));
         Assert.Null(run.Find("MonkeyGhost").transform.parent);
         Assert.Equal("2", run.Find("ItemCounter").GetComponent<Text>().text);
+        run.Do("press ChangeLightSwitch", "turn 180");
+        float monkeyZ = run.Z("MonkeyGhost");
+        run.Do("wait 0.5");
+        Assert.True(run.Z("MonkeyGhost") > monkeyZ + 1);
     }
 
     [Fact]

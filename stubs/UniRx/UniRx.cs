@@ -62,7 +62,8 @@ namespace UniRx
             {
                 var runner = new GameObject("MainThreadDispatcher").AddComponent<CoroutineRunner>();
                 runner.StartCoroutine(coroutine(observer));
-                return () => { if (sub.disposed) UnityEngine.Object.Destroy(runner.gameObject); return true; };
+                Engine.tickers.Add(() => { if (sub.disposed) UnityEngine.Object.Destroy(runner.gameObject); return !sub.disposed; });
+                return null;
             });
         }
 
