@@ -24,10 +24,10 @@ public static class Prefabs
         for (int i = 1; i < DefineData.TargetNameFull.Length; i++)
         {
             int no = i;
-            Engine.RegisterPrefab(DefineData.Investigationtargetirectory + DefineData.TargetNameFull[i], () => Item(no));
+            Engine.RegisterPrefab(DefineData.InvestigationtargetDirectory + DefineData.TargetNameFull[i], () => Item(no));
         }
-        Engine.RegisterPrefab(DefineData.Investigationtargetirectory + "ClickableNote", Note);
-        Engine.RegisterPrefab(DefineData.Investigationtargetirectory + "AdNote", AdNote);
+        Engine.RegisterPrefab(DefineData.InvestigationtargetDirectory + "ClickableNote", Note);
+        Engine.RegisterPrefab(DefineData.InvestigationtargetDirectory + "AdNote", AdNote);
         Engine.RegisterPrefab("Prefabs/GameOver_doll", () => GameOverModel("GameOver_doll", true));
         Engine.RegisterPrefab("Prefabs/GameOver_monkey", () => GameOverModel("GameOver_monkey", false));
     }

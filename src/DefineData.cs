@@ -8,7 +8,7 @@ public static class DefineData{
 	/// </summary>
 	public static string StageDataPath = "XML/StageData";
 	public static string MessageDataPath = "XML/MessageData";
-	public static string Investigationtargetirectory = "Investigationtarget/";
+	public static string InvestigationtargetDirectory = "Investigationtarget/";
 	public static string UIDataPath = "UI/";
 	public static string AndroidURL = "https://play.google.com/store/apps/details?id=APP_ID_PLACEHOLDER";
 	public static string iOSURL = "https://itunes.apple.com/jp/app/zhouinohoragemu-you-yin-dao/idAPP_ID_PLACEHOLDER?l=ja&ls=1&mt=8";

@@ -234,7 +234,7 @@ public class MapManager : MonoBehaviour {
 	public void NoteDataInit(List<NoteObject> nob){
 		Debug.Log ("Note ob " + nob.Count);
 
-		GameObject resourceNote = Resources.Load<GameObject>(DefineData.Investigationtargetirectory + "ClickableNote");
+		GameObject resourceNote = Resources.Load<GameObject>(DefineData.InvestigationtargetDirectory + "ClickableNote");
 		List<GameObject> nullNotes = new List<GameObject> ();
 
 		for (int i = 0; i < nob.Count; i++) {
@@ -257,7 +257,7 @@ public class MapManager : MonoBehaviour {
 		}
 		// One ad note goes into a random empty slot; with no empty slot the index throws.
 		int decNo = Random.Range (0, nullNotes.Count);
-		GameObject obj =(GameObject) Instantiate (Resources.Load<GameObject> (DefineData.Investigationtargetirectory + "AdNote"));
+		GameObject obj =(GameObject) Instantiate (Resources.Load<GameObject> (DefineData.InvestigationtargetDirectory + "AdNote"));
 		obj.transform.parent = nullNotes [decNo].transform;
 		obj.transform.localPosition = Vector3.zero;
 		obj.transform.localScale = Vector3.one;

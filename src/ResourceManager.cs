@@ -15,6 +15,6 @@ public class ResourceManager {
 	}
 
 	public GameObject GetObjectFromInvestigationtarget(Investigationtarget target){
-		return Resources.Load<GameObject> (DefineData.Investigationtargetirectory + DefineData.TargetNameFull [(int)target]);
+		return Resources.Load<GameObject> (DefineData.InvestigationtargetDirectory + DefineData.TargetNameFull [(int)target]);
 	}
 }
