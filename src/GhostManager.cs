@@ -172,9 +172,6 @@ public class GhostManager : MonoBehaviour {
 			NewSlidePositionSet ();
 		}
 
-		Vector3 move = Vector3.forward * RelationSpeed;
-
-
 		Vector3 velocity = CreateSpeed ();
 		ghRig.MovePosition(ghTr.position+ velocity);
 
@@ -184,9 +181,7 @@ public class GhostManager : MonoBehaviour {
 
 		// Sideways speed is one unit per second in SlideDirection; forward speed is playerSpeed
 		// plus the random additionalSpeed, e.g. 3 + 1.5 gives 4.5 units per second.
-		Vector3 result = new Vector3 (1f * SlideDirection, 0.0f,1f*additionalSpeed + playerSpeed) * Time.deltaTime;
-
-		return result;
+		return new Vector3 (1f * SlideDirection, 0.0f,1f*additionalSpeed + playerSpeed) * Time.deltaTime;
 	}
 
 	void Lighting(){
@@ -287,9 +282,7 @@ public class GhostManager : MonoBehaviour {
 	}
 
 	bool LightCheck(){
-		bool result =  pManager.isLighthing(this.transform.position);
-
-		return result;
+		return pManager.isLighthing(this.transform.position);
 	}
 
 	void OnTriggerEnter(Collider col){

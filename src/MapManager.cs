@@ -105,7 +105,7 @@ public class MapManager : MonoBehaviour {
 				Investigationtarget iTarget = _to.List [no];
 
 				Debug.Log (iTarget);
-				GameObject obj = (GameObject)Instantiate ( ResourceManager.GetInstance ().GetObjectFromInvestigationtarget(iTarget) );
+				GameObject obj = Instantiate ( ResourceManager.GetInstance ().GetObjectFromInvestigationtarget(iTarget) );
 
 				// First throws when no match exists, so every road name must have a matching entry
 				// in SetableObjectList.
@@ -164,8 +164,6 @@ public class MapManager : MonoBehaviour {
 		currentMapNum = 0;
 		clearMapSeted = false;
 		clearFlag = false;
-
-		Vector3 defPos = Vector3.zero;
 
 		for (int i = 0; i < MaxMapCount; i++) {
 			MapList [i].transform.localPosition = new Vector3 (0.0f, 0.0f, currentMapCount * DefineData.MapLength);
@@ -244,7 +242,7 @@ public class MapManager : MonoBehaviour {
 				if (nob [i].NoteNum [j] == 0) {
 					nullNotes.Add (NoteObjectList [i].transform.GetChild (j).gameObject);
 				} else {
-					Transform tr = ((GameObject)Instantiate (resourceNote)).transform;
+					Transform tr = Instantiate (resourceNote).transform;
 
 					tr.parent = NoteObjectList [i].transform.GetChild (j);
 					tr.localPosition = Vector3.zero;
@@ -257,7 +255,7 @@ public class MapManager : MonoBehaviour {
 		}
 		// One ad note goes into a random empty slot; with no empty slot the index throws.
 		int decNo = Random.Range (0, nullNotes.Count);
-		GameObject obj =(GameObject) Instantiate (Resources.Load<GameObject> (DefineData.InvestigationtargetDirectory + "AdNote"));
+		GameObject obj = Instantiate (Resources.Load<GameObject> (DefineData.InvestigationtargetDirectory + "AdNote"));
 		obj.transform.parent = nullNotes [decNo].transform;
 		obj.transform.localPosition = Vector3.zero;
 		obj.transform.localScale = Vector3.one;

@@ -52,7 +52,7 @@ public class MessageLoader : MonoBehaviour {
 		}
 		Debug.Log (list.Count);
 		//ステージ番号でソート
-		list = list.Select(x=>x).OrderBy(x=>x.stageNo).ToList ();
+		list = list.OrderBy(x=>x.stageNo).ToList ();
 	}
 }
 

@@ -60,10 +60,7 @@ public class PlayingDataScript : MonoBehaviour {
         puView.CreateNewSetItem(str);
 
         // Opens the goal once every registered flag, including id 0, is set.
-        bool everyGet = collectionGetFlag.All(x => {
-            var target = true;
-            return  x.Value == target;
-        });
+        bool everyGet = collectionGetFlag.All(x => x.Value);
         if (everyGet) {
             Debug.Log("All Get Create Goal");
             GameObject.Find("MapManager").GetComponent<MapManager>().clearFlag = true;
