@@ -124,8 +124,8 @@ public class MapManager : MonoBehaviour {
 
 				int itNo = obj.GetComponent<SelectableObject> ().no;
 
-				// Item number 10 gets no item flag.
-				if (itNo != 10) {
+				// The bloody head gets no item flag.
+				if (itNo != (int)Investigationtarget.HeadWithBlood) {
 					Debug.Log (itNo);
 
 					PlayingDataScript.GetInstance ().SetItemFlag (itNo, true);

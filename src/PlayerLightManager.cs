@@ -75,7 +75,7 @@ public class PlayerLightManager : MonoBehaviour {
         // Each cell covers 12 units of energy, with the +12 keeping a partly spent cell counted;
         // e.g. energy 30 gives floor(42/12)=3 cells.
         currentcell = Mathf.Floor((currentLightEnergy + 12) / 12);
-        currentcell = Mathf.Clamp(currentcell,0,7);
+        currentcell = Mathf.Clamp(currentcell,0,DefineData.MemoryMaxCell);
         if (!Mathf.Approximately(currentcell , cell)) {
             cell = currentcell;
         }

@@ -44,20 +44,20 @@ public class PlayingDataScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Id 10 is not a collection item; it only starts the monkey chase.
+    /// The bloody head is not a collection item; it only starts the monkey chase.
     /// </summary>
-    public void SetGetItemFlag(int str) {
-        Debug.Log("Clear Flag " + str);
-        if (str == 10) { 
+    public void SetGetItemFlag(int no) {
+        Debug.Log("Clear Flag " + no);
+        if (no == (int)Investigationtarget.HeadWithBlood) { 
             if(monkeyCarrier != null){
                 monkeyCarrier.MoveStart(false);
             }
             return; 
         }
         // Only ids registered earlier by SetItemFlag count; others are ignored.
-        if (!collectionGetFlag.ContainsKey(str)) { Debug.Log("Not include " + str); return; }
-        collectionGetFlag[str] = true;
-        puView.CreateNewSetItem(str);
+        if (!collectionGetFlag.ContainsKey(no)) { Debug.Log("Not include " + no); return; }
+        collectionGetFlag[no] = true;
+        puView.CreateNewSetItem(no);
 
         // Opens the goal once every registered flag, including id 0, is set.
         bool everyGet = collectionGetFlag.All(x => x.Value);

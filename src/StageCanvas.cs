@@ -41,9 +41,9 @@ public class StageCanvas : StartCanvasBase
             if(!StageActive){
                 // Each button needs a child named ButtonText. Locked buttons show "--" centred;
                 // unlocked ones keep their own label.
-                Text dummy = StageButtons[i].transform.FindChild("ButtonText").GetComponent<Text>();
-				dummy.text = "--";
-				dummy.alignment = TextAnchor.MiddleCenter;
+                Text buttonText = StageButtons[i].transform.FindChild("ButtonText").GetComponent<Text>();
+				buttonText.text = "--";
+				buttonText.alignment = TextAnchor.MiddleCenter;
             }
         }
     }
