@@ -8,7 +8,7 @@ using Xunit;
 public class PlayTests
 {
     [Fact]
-    public void J12_OpeningPagesThenTheStageTutorialThenTheWalk()
+    public void OpeningPagesThenTheStageTutorialThenTheWalk()
     {
         using var run = new GameRun(clearStageNo: 1);
         run.Do("press OpenStage", "wait 1.2", "press Stage2", "press Ok", "wait 0.5");
@@ -29,7 +29,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J13_WalkingTurningAutoRotateCorridorAndDistanceTutorials()
+    public void WalkingTurningAutoRotateCorridorAndDistanceTutorials()
     {
         using var run = new GameRun();
         run.Play(0);
@@ -66,7 +66,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J14_TimerCountsDownOpensTheExitOrLoosesTheMonkey()
+    public void TimerCountsDownOpensTheExitOrLoosesTheMonkey()
     {
         using var run = new GameRun(clearStageNo: 4);
         run.Play(1);
@@ -86,7 +86,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J15_CollectingEverythingPlacesTheGoalAndClearingOpensTheResult()
+    public void CollectingEverythingPlacesTheGoalAndClearingOpensTheResult()
     {
         using var run = new GameRun(clearStageNo: 0);
         run.Play(1);
@@ -110,7 +110,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J16_ANoteInRangePausesPlayAndShowsItsPage()
+    public void ANoteInRangePausesPlayAndShowsItsPage()
     {
         using var run = new GameRun(clearStageNo: 0);
         run.Play(1);
@@ -141,7 +141,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J10_ClearingTheLastStageEndsOnTheEndingCanvas()
+    public void ClearingTheLastStageEndsOnTheEndingCanvas()
     {
         using var run = new GameRun(clearStageNo: 4);
         run.Play(5);
@@ -154,7 +154,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J17_FlashlightStunsTheDollDrainsByCellsAndGoesOutWhenEmpty()
+    public void FlashlightStunsTheDollDrainsByCellsAndGoesOutWhenEmpty()
     {
         using var run = new GameRun(clearStageNo: 0);
         run.Play(1);
@@ -178,7 +178,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J18_TheDollSetsOffAfterItsDistanceCatchesThePlayerAndEndsPlay()
+    public void TheDollSetsOffAfterItsDistanceCatchesThePlayerAndEndsPlay()
     {
         using var run = new GameRun(clearStageNo: 3);
         run.Play(4);
@@ -203,7 +203,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J18_PickingTheBloodyHeadLoosesTheMonkey()
+    public void PickingTheBloodyHeadLoosesTheMonkey()
     {
         using var run = new GameRun(clearStageNo: 2);
         run.Play(3);
@@ -219,7 +219,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J19_ATalismanContinuesPlayWithTheChasersPushedBack()
+    public void ATalismanContinuesPlayWithTheChasersPushedBack()
     {
         using var run = new GameRun(clearStageNo: 3, talismans: 2);
         CaughtOnStage4(run);
@@ -237,7 +237,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J20_WithoutTalismansAVideoMayContinueOncePerStage()
+    public void WithoutTalismansAVideoMayContinueOncePerStage()
     {
         for (int seed = 1; ; seed++)
         {
@@ -264,7 +264,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J21_TheAdNoteRewardAddsATalismanPartRefillsAnEmptyLightAndCompletesASet()
+    public void TheAdNoteRewardAddsATalismanPartRefillsAnEmptyLightAndCompletesASet()
     {
         using var run = new GameRun(clearStageNo: 0, parts: 4);
         run.Play(1);
@@ -288,7 +288,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J21_WithFiveTalismansTheRewardFails()
+    public void WithFiveTalismansTheRewardFails()
     {
         using var run = new GameRun(clearStageNo: 0, talismans: 5);
         run.Play(1);
@@ -299,7 +299,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J21_WithNoVideoReadyTheRewardWindowIsDisabled()
+    public void WithNoVideoReadyTheRewardWindowIsDisabled()
     {
         using var run = new GameRun(clearStageNo: 0);
         run.Play(1);
@@ -315,7 +315,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J22_PauseHaltsTheStageCloseResumesAndToSelectLeaves()
+    public void PauseHaltsTheStageCloseResumesAndToSelectLeaves()
     {
         using var run = new GameRun(clearStageNo: 0);
         run.Play(1);
@@ -335,7 +335,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J23_ShareButtonsPostTheStageResultWithTheStoreAddress()
+    public void ShareButtonsPostTheStageResultWithTheStoreAddress()
     {
         using var run = new GameRun(clearStageNo: 3);
         CaughtOnStage4(run);
@@ -345,7 +345,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J24_TheCameraGetsRandomNoiseBursts()
+    public void TheCameraGetsRandomNoiseBursts()
     {
         using var run = new GameRun();
         run.Play(0);
@@ -356,7 +356,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J25_ScreenViewsReachAnalytics()
+    public void ScreenViewsReachAnalytics()
     {
         using var run = new GameRun(clearStageNo: 1);
         run.Play(2);

@@ -7,7 +7,7 @@ using Xunit;
 public class TitleTests
 {
     [Fact]
-    public void J1_TitleFadesInOnItsPhaseAndHidesAdRemovalWhenAdsAreOff()
+    public void TitleFadesInOnItsPhaseAndHidesAdRemovalWhenAdsAreOff()
     {
         using var run = new GameRun(ads: false);
         Assert.NotNull(run.Find("BlackUI(Clone)"));
@@ -21,7 +21,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J2_StageSelectUnlocksUpToTheNextStageAndAsksForAnAd()
+    public void StageSelectUnlocksUpToTheNextStageAndAsksForAnAd()
     {
         using var run = new GameRun(clearStageNo: 1);
         run.Do("press OpenStage", "wait 1.2");
@@ -35,7 +35,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J3_StageCheckShowsTheCaseAndMissionCancelsAndStarts()
+    public void StageCheckShowsTheCaseAndMissionCancelsAndStarts()
     {
         using var run = new GameRun(clearStageNo: 0);
         run.Do("press OpenStage", "wait 1.2", "press Stage1");
@@ -50,7 +50,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J4_MutingSoundIsSavedKeptAfterARestartAndAppliedToThePlayScene()
+    public void MutingSoundIsSavedKeptAfterARestartAndAppliedToThePlayScene()
     {
         using var run = new GameRun();
         run.Do("press OpenConfig", "press SEOff");
@@ -67,7 +67,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J5_TutorialPagesTurnWithNextAndPrev()
+    public void TutorialPagesTurnWithNextAndPrev()
     {
         using var run = new GameRun();
         run.Do("press OpenConfig", "press Tutorial", "wait 0.1");
@@ -83,7 +83,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J6_ReturnWindowAsksClosesAndReturnsToTheStartScreen()
+    public void ReturnWindowAsksClosesAndReturnsToTheStartScreen()
     {
         using var run = new GameRun();
         run.Do("press OpenStage", "wait 1.2", "press ReturnTitle");
@@ -96,7 +96,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J7_AdRemovalIsAnsweredUnpaidSoAdsStayOn()
+    public void AdRemovalIsAnsweredUnpaidSoAdsStayOn()
     {
         using var run = new GameRun();
         run.Do("press Ad", "wait 0.1");
@@ -112,7 +112,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J8_ResetGameOpensTheResetCheckWindow()
+    public void ResetGameOpensTheResetCheckWindow()
     {
         using var run = new GameRun();
         run.Do("press ResetGame");
@@ -120,7 +120,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J9_PortalLinkOpensTheAddress()
+    public void PortalLinkOpensTheAddress()
     {
         using var run = new GameRun();
         run.Do("press OpenBRATAVEX");
@@ -128,7 +128,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void J11_ResumeSetsUpTheAdSdkFirstThenShowsAdsOnlyOnStageSelect()
+    public void ResumeSetsUpTheAdSdkFirstThenShowsAdsOnlyOnStageSelect()
     {
         using var run = new GameRun();
         run.Do("pause", "resume");
