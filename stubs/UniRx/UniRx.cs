@@ -35,7 +35,8 @@ namespace UniRx
     class Subscription : IDisposable
     {
         public bool disposed;
-        public void Dispose() { disposed = true; }
+        public Action onDispose;
+        public void Dispose() { if (!disposed && onDispose != null) onDispose(); disposed = true; }
     }
 
     /// <summary>An observable whose source starts when subscribed, ticking once a frame until it returns false.</summary>
@@ -62,7 +63,7 @@ namespace UniRx
             {
                 var runner = new GameObject("MainThreadDispatcher").AddComponent<CoroutineRunner>();
                 runner.StartCoroutine(coroutine(observer));
-                Engine.tickers.Add(() => { if (sub.disposed) UnityEngine.Object.Destroy(runner.gameObject); return !sub.disposed; });
+                sub.onDispose = () => UnityEngine.Object.Destroy(runner.gameObject);
                 return null;
             });
         }
